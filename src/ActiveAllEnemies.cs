@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class ActiveAllEnemies : MonoBehaviour
+{
+
+    public Status status;
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "attack")
+        {
+            Global.attackOnPlayer= true;
+        }
+    }
+}

@@ -17,7 +17,7 @@ public class EnemyFireControl : MonoBehaviour {
 		if (status.hp <= 0)
 			return;
 
-		if(Global.isPause || Global.attack || Global.isSucess)
+		if(Global.isPause || AttackOnPlayer.attack || Global.isSucess)
 		{
 			enemyFire.SetActive(false);
 		}

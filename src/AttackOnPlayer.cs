@@ -9,7 +9,6 @@ public class AttackOnPlayer : MonoBehaviour
     static Texture killScreenEffect = null;
 
     GunHanddle gunHanddler;
-    AttackOnPlayer scriptAttackOnPlayer;
 
     bool showKillScreenEffect;
      public static bool attack;
@@ -28,7 +27,6 @@ public class AttackOnPlayer : MonoBehaviour
 
     void Start()
     {
-        scriptAttackOnPlayer = this;
         killScreenEffect = Resources.Load("kill-screen-effect") as Texture;
         gunHanddler = GameObject.Find("Player").GetComponent<GunHanddle>();
     }
@@ -40,7 +38,7 @@ public class AttackOnPlayer : MonoBehaviour
         {
             patrolBehavior.enabled = false;
             transform.forward = other.transform.position - transform.position;
-            animation.CrossFade(attackAnimation[Random.Range(0, attackAnimation.GetLength(0) - 1)].name, 0.2f, PlayMode.StopAll);
+            animation.CrossFade(attackAnimation[Random.Range(0, attackAnimation.Length - 1)].name, 0.2f, PlayMode.StopAll);
             showKillScreenEffect = true;
             gunHanddler.HideAllGuns();
             attack = true;

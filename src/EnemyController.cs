@@ -51,7 +51,6 @@ public class EnemyController : MonoBehaviour {
 
         tempspeed = localSpeed;
 	}
-	Vector3 _dir;
 
 	void Update () {
 
@@ -137,11 +136,7 @@ public class EnemyController : MonoBehaviour {
 
                 animation.Play(attackAnim.name, PlayMode.StopAll);
 
-				float hitAngle = Vector3.Angle ((player.position - transform.position),
-			                                transform.TransformDirection (Vector3.forward));
-
 				for(int i= 1; i <= totalBulletsFireInSingleShoot; i++){
-					Vector3 dir = (player.position - bulletPosition.position);
 					Transform b = Instantiate (bullet, bulletPosition.position, player.rotation)as Transform;
 					Vector3 dirWithSpeed= ((player.position - bulletPosition.position).normalized) * bulletSpeed;
 					b.rigidbody.velocity = dirWithSpeed;	

@@ -104,8 +104,6 @@ namespace UnityEngine
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 
         public void Translate(Vector3 translation) => position += rotation * translation;
-
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
     }
 
     public class Rigidbody : Component

@@ -29,7 +29,7 @@ public class EnemyController : MonoBehaviour {
 	public  int   totalBullets						= 900000;
 	public  float fireRate							= 0.2f;
 	public  float reloadTime							= 2f;
-	float tempReloadTime								= 2;
+	float reloadEndTime								= 2;
 	public  float distance							= 20f;
 	public  float fireRatio							= 5f;
 	float turnSpeed								= 5f;
@@ -126,7 +126,7 @@ public class EnemyController : MonoBehaviour {
 
 	void BulletFire(){
 
-		if (isReloading && tempReloadTime < Time.time) {
+		if (isReloading && reloadEndTime < Time.time) {
 			isReloading = false;
 		}
 
@@ -165,7 +165,7 @@ public class EnemyController : MonoBehaviour {
 			isReloading = true;
 			if (totalBullets > 0) {
                 animation.Play(reloadAnim.name, PlayMode.StopAll);
-				tempReloadTime = Time.time + reloadTime;
+				reloadEndTime = Time.time + reloadTime;
 				
 				if(totalBullets >= maximumBulletsInMagazine){
 
